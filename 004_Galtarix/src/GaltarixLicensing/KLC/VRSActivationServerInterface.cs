@@ -51,14 +51,14 @@ namespace Galtarix.GaltarixLicensing.KLC
             activationCode = string.Empty;
 			errorMessage = string.Empty;
 
-			LicError licErr = LicError.OK;
+			LicError licErr = LicError.SUCCESS;
 			Cursor currCursor = Cursor.Current;
 			Cursor.Current = Cursors.WaitCursor;
 
 			// ping the server
 			if (!Ping(out errorMessage))
 			{
-				licErr = LicError.NoConnection;
+				licErr = LicError.NOCONNECTION;
 			}
 			else
 			{
@@ -74,7 +74,7 @@ namespace Galtarix.GaltarixLicensing.KLC
 				catch (Exception ex)
 				{
 					errorMessage = ex.Message;
-					licErr = LicError.NoConnection;
+					licErr = LicError.NOCONNECTION;
 				}
 			}
 
@@ -86,14 +86,14 @@ namespace Galtarix.GaltarixLicensing.KLC
             string productName,
 			out string errorMessage)
 		{
-            LicError licErr = LicError.OK;
+            LicError licErr = LicError.SUCCESS;
 			Cursor currCursor = Cursor.Current;
 			Cursor.Current = Cursors.WaitCursor;
 
 			// ping the server
 			if (!Ping(out errorMessage))
 			{
-				licErr = LicError.NoConnection;
+				licErr = LicError.NOCONNECTION;
 			}
 			else
 			{
@@ -105,7 +105,7 @@ namespace Galtarix.GaltarixLicensing.KLC
 				catch (Exception ex)
 				{
 					errorMessage = ex.Message;
-					licErr = LicError.NoConnection;
+					licErr = LicError.NOCONNECTION;
 				}
 			}
 
@@ -115,7 +115,7 @@ namespace Galtarix.GaltarixLicensing.KLC
 
 		public LicError ValidateEmail(string serialNumber, string email, string productCode, out string validEmail, out string errorMessage)
 		{
-			LicError licErr = LicError.OK;
+			LicError licErr = LicError.SUCCESS;
 			validEmail = string.Empty;
 			Cursor currCursor = Cursor.Current;
 			Cursor.Current = Cursors.WaitCursor;
@@ -123,7 +123,7 @@ namespace Galtarix.GaltarixLicensing.KLC
 			// ping the server
 			if (!Ping(out errorMessage))
 			{
-				licErr = LicError.NoConnection;
+				licErr = LicError.NOCONNECTION;
 			}
 			else
 			{
@@ -134,7 +134,7 @@ namespace Galtarix.GaltarixLicensing.KLC
 				catch (Exception ex)
 				{
 					errorMessage = ex.Message;
-					licErr = LicError.NoConnection;
+					licErr = LicError.NOCONNECTION;
 				}
 			}
 
@@ -144,7 +144,7 @@ namespace Galtarix.GaltarixLicensing.KLC
 
 		public LicError ResetIsValidEmail(string serialNumber, string email, out string errorMessage)
 		{
-			LicError licErr = LicError.OK;
+			LicError licErr = LicError.SUCCESS;
 			errorMessage = string.Empty;
 
 			Cursor currCursor = Cursor.Current;
@@ -153,7 +153,7 @@ namespace Galtarix.GaltarixLicensing.KLC
 			// ping the server
 			if (!Ping(out errorMessage))
 			{
-				licErr= LicError.NoConnection;
+				licErr= LicError.NOCONNECTION;
 			}
 			else
 			{
@@ -164,7 +164,7 @@ namespace Galtarix.GaltarixLicensing.KLC
 				catch (Exception ex)
 				{
 					errorMessage = ex.Message;
-					licErr = LicError.NoConnection;
+					licErr = LicError.NOCONNECTION;
 				}
 			}
 
@@ -210,11 +210,11 @@ namespace Galtarix.GaltarixLicensing.KLC
 			Cursor currCursor = Cursor.Current;
 			Cursor.Current = Cursors.WaitCursor;
 
-            LicError licErr = LicError.OK;
+            LicError licErr = LicError.SUCCESS;
 
             if (!Ping(out errorMessage, m_activationServerProxy))
             {
-                licErr = LicError.NoConnection;
+                licErr = LicError.NOCONNECTION;
             }
             else
             {
@@ -230,7 +230,7 @@ namespace Galtarix.GaltarixLicensing.KLC
                 catch(Exception ex)
                 {
                     errorMessage = ex.Message;
-                    licErr = LicError.NoConnection;
+                    licErr = LicError.NOCONNECTION;
                 }
             }
 
