@@ -270,7 +270,7 @@ namespace Galtarix.VRS.Administration.Console.Licensing
 			if (string.IsNullOrEmpty(m_LicenseState.ActivateFile))
 			{
                 string strCopyDir = Path.Combine(Environment.GetFolderPath(
-                    Environment.SpecialFolder.CommonApplicationData), "Galtarix\\VRS");
+                    Environment.SpecialFolder.CommonApplicationData), "Galtarix\\Vrs");
                 string strFile = Path.Combine(strCopyDir, string.Format("{0}.txt", "Activate"));
 
 				m_LicenseState.ActivateFile = strFile;
@@ -509,7 +509,7 @@ namespace Galtarix.VRS.Administration.Console.Licensing
 			if (string.IsNullOrEmpty(m_LicenseState.DeactivateFile))
 			{
 				string strCopyDir = Path.Combine(Environment.GetFolderPath(
-					Environment.SpecialFolder.CommonApplicationData), "Galtarix\\VRS");
+					Environment.SpecialFolder.CommonApplicationData), "Galtarix\\Vrs");
 				string strFile = Path.Combine(strCopyDir, string.Format("{0}.txt", "Deactivate"));
 
 				m_LicenseState.DeactivateFile = strFile;
