@@ -57,13 +57,10 @@ namespace Galtarix.VRS.Administration.Console.AutoProfile
 
         public void LoadSettings()
         {
-            AdminConfig config = AdminConfig.Load();
         }
 
         public void SaveSettings()
         {
-            AdminConfig config = AdminConfig.Load();
-            config.Save();
         }
     }
 }

@@ -60,13 +60,10 @@ namespace Galtarix.VRS.Administration.Console.DeviceHealth
 
         public void LoadSettings()
         {
-            AdminConfig config = AdminConfig.Load();
         }
 
         public void SaveSettings()
         {
-            AdminConfig config = AdminConfig.Load();
-            config.Save();
         }
     }
 }

@@ -28,13 +28,10 @@ namespace Galtarix.VRS.Administration.Console.Exceptions
 
         public void LoadSettings()
         {
-            AdminConfig config = AdminConfig.Load();
         }
 
         public void SaveSettings()
         {
-            AdminConfig config = AdminConfig.Load();
-            config.Save();
         }
     }
 }

@@ -38,13 +38,10 @@ namespace Galtarix.VRS.Administration.Console.Preferences
 
         public void LoadSettings()
         {
-            AdminConfig config = AdminConfig.Load();
         }
 
         public void SaveSettings()
         {
-            AdminConfig config = AdminConfig.Load();
-            config.Save();
         }
     }
 }

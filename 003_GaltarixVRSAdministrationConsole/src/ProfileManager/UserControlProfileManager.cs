@@ -69,13 +69,10 @@ namespace Galtarix.VRS.Administration.Console.ProfileManager
 
         public void LoadSettings()
         {
-            AdminConfig config = AdminConfig.Load();
         }
 
         public void SaveSettings()
         {
-            AdminConfig config = AdminConfig.Load();
-            config.Save();
         }
     }
 }

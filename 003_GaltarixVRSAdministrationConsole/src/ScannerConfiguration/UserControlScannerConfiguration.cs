@@ -96,8 +96,6 @@ namespace Galtarix.VRS.Administration.Console.ScannerConfiguration
 
         public void SaveSettings()
         {
-            AdminConfig config = AdminConfig.Load();
-            config.Save();
         }
     }
 }
