@@ -9,17 +9,17 @@ using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
-using Galtarix.ServiceUtil;
 using Galtarix.VRS.Administration.Console;
 using KfxConfigIO;
 using Xunit;
 
 namespace ConsoleTests
 {
-    /// <summary>Base of the tests that start the console. Each test puts back the store and the toolkit state as it
-    /// found them. In-process starts all run on one STA thread (the console's single-instance mutex belongs to the
-    /// thread that took it); this process's registry and user settings live in a folder of its own. The classes
-    /// deriving from it go in the collection "VRS data folder".</summary>
+    /// <summary>Base of the tests that start the console. Each test starts with no store and no toolkit state (so no
+    /// grace period, OEM name or part number) and puts both back as it found them. In-process starts all run on one
+    /// STA thread (the console's single-instance mutex belongs to the thread that took it); this process's registry
+    /// and user settings live in a folder of its own. The classes deriving from it go in the collection "VRS data
+    /// folder".</summary>
     public abstract class ConsoleTest : IDisposable
     {
         public static readonly string Data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Galtarix", "Vrs");
@@ -45,13 +45,13 @@ namespace ConsoleTests
         protected ConsoleTest()
         {
             Directory.CreateDirectory(Own);
+            Directory.CreateDirectory(Data);
             foreach (string name in new[] { "GaltarixReg.xml", "KLicensing.ini" })
             {
                 string file = Path.Combine(Data, name);
                 saved[file] = File.Exists(file) ? File.ReadAllBytes(file) : null;
+                File.Delete(file);
             }
-            // out of the grace period, so that no reminder comes up unasked
-            Kernel32Wrapper.WriteIniStringValue("KLC", "InstallDate", null, Klc);
         }
 
         public void Dispose()

@@ -179,7 +179,6 @@ namespace ConsoleTests
         [Fact]
         public void UpdateNowWithoutADefaultScannerShowsTheSharedProfilesError()
         {
-            KfxConfigIO.KCIOConfigParam.SetConfigParamStr(Store + "VirtualRescan", "DefaultScanner", "");
             OnUi(() => Host("Capture"), d =>
             {
                 Click(d, "barPreferences");

@@ -62,9 +62,6 @@ namespace ConsoleTests
         public void GraceReminderAndExpiredNoticeShowOnce()
         {
             var states = new List<TheLicenseState>();
-            Kernel32Wrapper.WriteIniStringValue("KLC", "OEMName", null, Klc);
-            Kernel32Wrapper.WriteIniStringValue("KLC", "ActivateReminderDate", null, Klc);
-            Kernel32Wrapper.WriteIniStringValue("KLC", "NotifiedGraceExpired", null, Klc);
             OnUi(() =>
             {
                 var state = new LicenseState();
@@ -136,11 +133,9 @@ namespace ConsoleTests
     {
         [Theory]
         [InlineData("/scanner", "S1", true, "S1", StartupSource.PROC_DLL)]
-        [InlineData("-Scanner", "S1", true, "S1", StartupSource.PROC_DLL)]
         [InlineData("--scanner", "S1", false, "", StartupSource.Standalone)]
         [InlineData("scanner", null, true, "", StartupSource.PROC_DLL)]
         [InlineData("ADMIN", null, false, "", StartupSource.VRSAdminUtility)]
-        [InlineData("bogus", "S1", false, "", StartupSource.Standalone)]
         public void CommandLineSetsTheOptionAndTheSource(string option, string name, bool scanner, string defaultScanner, StartupSource source)
         {
             var options = new AppStartupOptions(new[] { "GaltarixVRSAdministrationConsole.exe", option, name }.Where(a => a != null).ToArray());

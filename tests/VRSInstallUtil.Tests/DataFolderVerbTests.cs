@@ -134,8 +134,7 @@ namespace VRSInstallUtil.Tests
                 string[] files = ScannerSettingsFiles(2);
                 try
                 {
-                    Kernel32Wrapper.WriteIniStringValue("ComponentUpdates", "{A}.0", files[0], updates);
-                    Kernel32Wrapper.WriteIniStringValue("ComponentUpdates", "{B}.3", files[1], updates);
+                    File.WriteAllText(updates, "[ComponentUpdates]\r\n{A}.0=" + files[0] + "\r\n{B}.3=" + files[1] + "\r\n");
                     Assert.Equal(0, run.Run("-RemoveComponentUpdates"));
                     foreach (string file in files)
                         Assert.False(File.Exists(Path.Combine(VrsRun.Data, "Scanner Settings", file)));

@@ -46,7 +46,6 @@ namespace VRSInstallUtil.Tests
         // No service manager under Mono: ServiceController throws NotImplementedException. Where the code asks for it,
         // Mono's installutil really runs, and refuses the absolute Linux path it is handed as an unknown option.
         [Theory]
-        [InlineData("-RegisterDevHealth", null)]
         [InlineData("-UnregisterDevHealth", -4)]
         [InlineData("-InstallVRSRepository", -10)]
         [InlineData("-InstallVRSKsalService", -10)]

@@ -11,7 +11,11 @@ namespace Galtarix.VRS.Administration.Console.AboutBox
     /// </summary>
     public class UserControlAboutBox : DevExpress.XtraEditors.XtraUserControl
     {
-        private static readonly string[] c_RowCaptions = { "Product level: ", "License status: ", "Version: ", "Scanner: " };
+        private static readonly string[] c_RowCaptions = {
+            Galtarix.VRS.Administration.Console.Properties.Resources.AboutRow_ProductLevel,
+            Galtarix.VRS.Administration.Console.Properties.Resources.AboutRow_LicenseStatus,
+            Galtarix.VRS.Administration.Console.Properties.Resources.AboutRow_Version,
+            Galtarix.VRS.Administration.Console.Properties.Resources.AboutRow_Scanner };
         private OEMResourceManager m_OEMResourceManager;
         private string[] m_LicenseData;
         private PictureBox picAbout = new PictureBox();

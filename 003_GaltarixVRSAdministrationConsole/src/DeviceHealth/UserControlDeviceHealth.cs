@@ -18,8 +18,8 @@ namespace Galtarix.VRS.Administration.Console.DeviceHealth
         {
             listValues.Dock = DockStyle.Fill;
             listValues.View = View.Details;
-            listValues.Columns.Add("Name", 200);
-            listValues.Columns.Add("Value", 300);
+            listValues.Columns.Add(Galtarix.VRS.Administration.Console.Properties.Resources.ColumnName_DeviceHealth, 200);
+            listValues.Columns.Add(Galtarix.VRS.Administration.Console.Properties.Resources.ColumnValue_DeviceHealth, 300);
             this.Controls.Add(listValues);
         }
 

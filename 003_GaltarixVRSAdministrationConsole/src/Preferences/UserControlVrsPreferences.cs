@@ -17,7 +17,7 @@ namespace Galtarix.VRS.Administration.Console.Preferences
 
         public UserControlVrsPreferences()
         {
-            buttonUpdateNow.Text = "Update now";
+            buttonUpdateNow.Text = Galtarix.VRS.Administration.Console.Properties.Resources.ButtonUpdateNow_Text;
             buttonUpdateNow.Location = new System.Drawing.Point(8, 8);
             buttonUpdateNow.AutoSize = true;
             buttonUpdateNow.Click += new EventHandler(buttonUpdateNow_Click);

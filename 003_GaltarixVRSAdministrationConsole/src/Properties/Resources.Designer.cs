@@ -42,6 +42,30 @@ namespace Galtarix.VRS.Administration.Console.Properties {
             }
         }
         
+        public static string AboutRow_LicenseStatus {
+            get {
+                return ResourceManager.GetString("AboutRow_LicenseStatus", resourceCulture);
+            }
+        }
+        
+        public static string AboutRow_ProductLevel {
+            get {
+                return ResourceManager.GetString("AboutRow_ProductLevel", resourceCulture);
+            }
+        }
+        
+        public static string AboutRow_Scanner {
+            get {
+                return ResourceManager.GetString("AboutRow_Scanner", resourceCulture);
+            }
+        }
+        
+        public static string AboutRow_Version {
+            get {
+                return ResourceManager.GetString("AboutRow_Version", resourceCulture);
+            }
+        }
+        
         public static string ApplicationName {
             get {
                 return ResourceManager.GetString("ApplicationName", resourceCulture);
@@ -96,6 +120,12 @@ namespace Galtarix.VRS.Administration.Console.Properties {
             }
         }
         
+        public static string ButtonUpdateNow_Text {
+            get {
+                return ResourceManager.GetString("ButtonUpdateNow_Text", resourceCulture);
+            }
+        }
+        
         public static string Caption_GaltarixVrsRunning {
             get {
                 return ResourceManager.GetString("Caption_GaltarixVrsRunning", resourceCulture);
@@ -105,6 +135,18 @@ namespace Galtarix.VRS.Administration.Console.Properties {
         public static string Caption_SharedProfilesDownload {
             get {
                 return ResourceManager.GetString("Caption_SharedProfilesDownload", resourceCulture);
+            }
+        }
+        
+        public static string ColumnName_DeviceHealth {
+            get {
+                return ResourceManager.GetString("ColumnName_DeviceHealth", resourceCulture);
+            }
+        }
+        
+        public static string ColumnValue_DeviceHealth {
+            get {
+                return ResourceManager.GetString("ColumnValue_DeviceHealth", resourceCulture);
             }
         }
         
