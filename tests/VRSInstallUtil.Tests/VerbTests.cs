@@ -50,7 +50,7 @@ namespace VRSInstallUtil.Tests
         [InlineData("-InstallVRSRepository", -10)]
         [InlineData("-InstallVRSKsalService", -10)]
         [InlineData("-UninstallServices", 0)]
-        public void ServiceVerbsEndInTheirOwnResult(string verb, int? expected)
+        public void ServiceVerbsEndInTheirOwnResult(string verb, int expected)
         {
             using (var run = new VrsRun())
             {
