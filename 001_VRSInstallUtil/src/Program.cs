@@ -191,6 +191,7 @@ namespace VRSInstallUtil
             string strProductCode = (String)keyPath.GetValue(c_Product_Code);
             // Obtain the version of the main build
             string strVersion = (String)keyPath.GetValue(c_Version);
+            keyPath.Close();
 
             // Make sure all registry settings were read
             if ((strInstallDir == null) || (strProductCode == null) || (strVersion == null))
@@ -241,15 +242,16 @@ namespace VRSInstallUtil
                 KfxConfigIO.KCIOConfigParam.SetConfigParamStr(strXmlRegPrefix + c_regKeySoftware_Galtarix_VirtualReScan,
                                                               c_OriginalInstallType,
                                                               InstallType);
-                // SharedElementServer is written only for an exact Workstation match, and
-                // SharedElementFolder only for an exact Server or Standalone match.
-                if (InstallType == c_Workstation)
+                // SharedElementServer is written only for Workstation, and SharedElementFolder only
+                // for Server or Standalone, matched case-insensitively as Main does.
+                if (StringExts.Compare(InstallType, c_Workstation, StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     KfxConfigIO.KCIOConfigParam.SetConfigParamStr(strXmlRegPrefix + c_regKeySoftware_Galtarix_VirtualReScan,
                                                                   c_SharedElementServer,
                                                                   SharedElementInfo);
                 }
-                else if ((InstallType == c_Server) || (InstallType == c_Standalone))
+                else if ((StringExts.Compare(InstallType, c_Server, StringComparison.OrdinalIgnoreCase) == 0) ||
+                         (StringExts.Compare(InstallType, c_Standalone, StringComparison.OrdinalIgnoreCase) == 0))
                 {
                     KfxConfigIO.KCIOConfigParam.SetConfigParamStr(strXmlRegPrefix + c_regKeySoftware_Galtarix_VirtualReScan,
                                                                   c_SharedElementFolder,
@@ -428,53 +430,56 @@ namespace VRSInstallUtil
                     {
                         return c_errDevHealthNoSNMP;
                     }
-                    string[] names = extensionAgentsKey.GetValueNames();
-                    for (int i = 0; i < names.Length; i++)
+                    using (extensionAgentsKey)
                     {
-                        string valName = names[i];
-                        if (IsWinVistaOrUp)
+                        string[] names = extensionAgentsKey.GetValueNames();
+                        for (int i = 0; i < names.Length; i++)
                         {
-                            // From Vista on, the entry is a value named kfxdhmib, so its presence
-                            // alone means it is already registered.
-                            if (valName == c_kfxdhmib)
+                            string valName = names[i];
+                            if (IsWinVistaOrUp)
                             {
-                                return c_errSuccess;
+                                // From Vista on, the entry is a value named kfxdhmib, so its presence
+                                // alone means it is already registered.
+                                if (valName == c_kfxdhmib)
+                                {
+                                    return c_errSuccess;
+                                }
                             }
-                        }
-                        else
-                        {
-                            // Before Vista, agents are stored as numbered values whose data is the
-                            // agent's registry path. An existing entry pointing at the
-                            // DeviceHealth key counts as already registered.
-                            if ((string)extensionAgentsKey.GetValue(valName) == c_regKeySoftware_Galtarix_DeviceHealth_CurrentVersion)
+                            else
                             {
-                                return c_errSuccess;
-                            }
+                                // Before Vista, agents are stored as numbered values whose data is the
+                                // agent's registry path. An existing entry pointing at the
+                                // DeviceHealth key counts as already registered.
+                                if ((string)extensionAgentsKey.GetValue(valName) == c_regKeySoftware_Galtarix_DeviceHealth_CurrentVersion)
+                                {
+                                    return c_errSuccess;
+                                }
 
-                            // Set iMaxEntry to the max of the entries in the registry.
-                            // This is brittle, since the tool that installs other tools
-                            // could change the naming convention of the entries.
-                            // But, it will probably work in all cases.
-                            iMaxEntry = Math.Max(iMaxEntry, Convert.ToInt32(valName));
+                                // Set iMaxEntry to the max of the entries in the registry.
+                                // This is brittle, since the tool that installs other tools
+                                // could change the naming convention of the entries.
+                                // But, it will probably work in all cases.
+                                iMaxEntry = Math.Max(iMaxEntry, Convert.ToInt32(valName));
+                            }
                         }
-                    }
-                    try
-                    {
-                        if (IsWinVistaOrUp)
+                        try
                         {
-                            extensionAgentsKey.SetValue(c_kfxdhmib, c_regKeySoftware_Galtarix_DeviceHealth_CurrentVersion);
+                            if (IsWinVistaOrUp)
+                            {
+                                extensionAgentsKey.SetValue(c_kfxdhmib, c_regKeySoftware_Galtarix_DeviceHealth_CurrentVersion);
+                            }
+                            else
+                            {
+                                // The new entry takes the next free number. For example, existing
+                                // values "1", "2" and "5" give "6", and an empty key gives -1 + 1 = 0.
+                                ++iMaxEntry;
+                                extensionAgentsKey.SetValue(iMaxEntry.ToString(), c_regKeySoftware_Galtarix_DeviceHealth_CurrentVersion);
+                            }
                         }
-                        else
+                        catch (Exception)
                         {
-                            // The new entry takes the next free number. For example, existing
-                            // values "1", "2" and "5" give "6", and an empty key gives -1 + 1 = 0.
-                            ++iMaxEntry;
-                            extensionAgentsKey.SetValue(iMaxEntry.ToString(), c_regKeySoftware_Galtarix_DeviceHealth_CurrentVersion);
+                            return c_errDevHealthRegAccessDenied;
                         }
-                    }
-                    catch (Exception)
-                    {
-                        return c_errDevHealthRegAccessDenied;
                     }
                     // SNMP is restarted only if it was running, so that it loads the newly added
                     // agent. A stopped service is left stopped and the method still reports
@@ -555,6 +560,10 @@ namespace VRSInstallUtil
                 RegistryKey extensionAgentsKey = Registry.LocalMachine.OpenSubKey(strRegSnmpConfigKeyPath, true);
                 if (extensionAgentsKey == null)
                 {
+                    if (bStopped)
+                    {
+                        StartService("SNMP", ref bFoundService);
+                    }
                     return c_errDevHealthNoSNMP;
                 }
                 using (extensionAgentsKey)
@@ -588,10 +597,11 @@ namespace VRSInstallUtil
                     }
                     if (bFoundEntry)
                     {
-                        // SNMP is restarted only when this call stopped it. Otherwise the entry is
-                        // still deleted first, and then c_errDevHealthCantStopSNMP is returned.
+                        // SNMP is restarted only when this call stopped it. If it could not be stopped
+                        // (it is not stopped now), the entry is still deleted first, and then
+                        // c_errDevHealthCantStopSNMP is returned.
                         bool bMustRestartSnmpSvc = bStopped;
-                        bool bCantStopSnmpSvc = !bStopped;
+                        bool bCantStopSnmpSvc = !bStopped && new ServiceController("SNMP").Status != ServiceControllerStatus.Stopped;
                         try
                         {
                             // The value is removed before the stop result is checked, so a
@@ -613,6 +623,10 @@ namespace VRSInstallUtil
                                 return c_errDevHealthCantStartSNMP;
                             }
                         }
+                    }
+                    else if (bStopped && !StartService("SNMP", ref bFoundService))
+                    {
+                        return c_errDevHealthCantStartSNMP;
                     }
                 }
             }
@@ -716,9 +730,8 @@ namespace VRSInstallUtil
                             // earlier is still started here.
                             bool bStartedService = StartService("Galtarix VRS Repository Service", ref bFoundService);
                             // Missing service maps to c_errVrsRepositoryServerInstall. A found
-                            // service that this call did not start maps to
-                            // c_errVrsRepositoryServerStart, which also covers a service that was
-                            // already running.
+                            // service that could not be started maps to
+                            // c_errVrsRepositoryServerStart; one already running is a success.
                             if (!bFoundService)
                             {
                                 return c_errVrsRepositoryServerInstall;
@@ -1670,6 +1683,7 @@ namespace VRSInstallUtil
                                 sc.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(30));
                                 return (sc.Status == ServiceControllerStatus.Running);
                             }
+                            return true;
                         }
                     }
                     catch (System.ServiceProcess.TimeoutException)
@@ -1765,9 +1779,6 @@ namespace VRSInstallUtil
                                 SharedElementInfo = strSharedElementServer;
                             }
 
-                            // SetupGaltarixRegXML compares the install type case-sensitively, so a
-                            // differently cased value passes this check but writes no
-                            // shared-element entry there.
                             errCode = SetupGaltarixRegXML(InstallType, SharedElementInfo, oLogWriter);
                         }
                     }

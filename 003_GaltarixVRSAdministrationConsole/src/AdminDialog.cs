@@ -100,16 +100,15 @@ namespace Galtarix.VRS.Administration.Console
         }
 
         /// <summary>
-        /// Scanner configuration is blocked when the console was launched from AddScanner or
-        /// ScannerConsole, or when Utilities.IsVrsActive reports true. The click handler, the tab
-        /// restore and the scanner help all depend on this single test.
+        /// Scanner configuration is blocked when the console was launched from ScannerConsole, or
+        /// when Utilities.IsVrsActive reports true. The click handler, the tab restore and the
+        /// scanner help all depend on this single test.
         /// </summary>
         private bool SuppressScannerConfiguration
         {
             get
             {
-                return (m_StartupOptions.Source == StartupSource.AddScanner)
-                    || (m_StartupOptions.Source == StartupSource.ScannerConsole)
+                return (m_StartupOptions.Source == StartupSource.ScannerConsole)
                     || Utilities.IsVrsActive();
             }
         }

@@ -106,7 +106,8 @@ namespace Galtarix.VRS.Administration.Console
       }
       catch (AbandonedMutexException)
       {
-        gotMutex = false;
+        // The wait still gives this thread the mutex that an ended instance left.
+        gotMutex = true;
       }
       //Single instance of Admin Console!!!
       if (gotMutex)
@@ -128,6 +129,7 @@ namespace Galtarix.VRS.Administration.Console
           catch (Exception ex)
           {
             LogManager.GetInstance().Log(this, ex);
+            return Exit(ex);
           }
 
           return Exit(null);
@@ -168,6 +170,7 @@ namespace Galtarix.VRS.Administration.Console
                   }
                 }
                 // The installer receives the raw result code.
+                Exit(null);
                 return result;
               }
               else

@@ -120,6 +120,22 @@ namespace ConsoleTests
         }
 
         [Fact]
+        public void AStartTakesOverAnAbandonedHoldAndASilentRunLetsGo()
+        {
+            var holder = new Thread(() => new Mutex(false, "GaltarixVRSAdministrationConsole").WaitOne());
+            holder.Start();
+            holder.Join();
+            Assert.Equal(0, OnUi(() => Start()));
+            Assert.Empty(Boxes);
+            Assert.Equal(0, OnUi(() => VACInvoker.GetInstance().Run(new AppStartupOptions(new[] { "GaltarixVRSAdministrationConsole.exe", "deactivate" }))));
+            using (var mutex = new Mutex(false, "GaltarixVRSAdministrationConsole"))
+            {
+                Assert.True(mutex.WaitOne(0));
+                mutex.ReleaseMutex();
+            }
+        }
+
+        [Fact]
         public void HostCaptureStartShowsAndOpensEverySectionButProfiles()
         {
             var opened = new List<string>();

@@ -104,6 +104,21 @@ namespace ConsoleTests
             Assert.Empty(Boxes);
         }
 
+        [Fact]
+        public void AddScannerStartOpensScannerConfigurationWithTheAddScannerDescription()
+        {
+            string opened = null, description = null;
+            OnUi(() => Host("AddScanner"), d =>
+            {
+                Click(d, "barScannerConfiguration");
+                opened = Section(d);
+                description = Find<System.Windows.Forms.Control>(d, "labelSectionDescription").Text;
+            });
+            Assert.Equal("userControlScannerConfiguration", opened);
+            Assert.Equal(ConsoleRes.SectionDescription_AddScanner, description);
+            Assert.Empty(Boxes);
+        }
+
         [Theory]
         [InlineData("VD-D005-0001", "UP-P005-0001", true)]
         [InlineData("VW-W005-0001", "UP-D005-0001", false)]

@@ -69,7 +69,11 @@ namespace Galtarix.Utility.Encryption
                     using (CryptoStream cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read))
                     {
                         byte[] plainTextBytes = new byte[cipherTextBytes.Length];
-                        int decryptedByteCount = cryptoStream.Read(plainTextBytes, 0, plainTextBytes.Length);
+                        int decryptedByteCount = 0, readByteCount;
+                        while ((readByteCount = cryptoStream.Read(plainTextBytes, decryptedByteCount, plainTextBytes.Length - decryptedByteCount)) > 0)
+                        {
+                            decryptedByteCount += readByteCount;
+                        }
 
                         // Convert decrypted data into a string. 
                         // Let us assume that the original plaintext string was UTF8-encoded.
