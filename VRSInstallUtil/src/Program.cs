@@ -339,7 +339,7 @@ namespace VRSInstallUtil
 
                         // Success is 0 only when the server list and all three license names were
                         // saved without an exception in the same attempt.
-                        errStoreLicenseServerName = 0;
+                        errStoreLicenseServerName = c_errSuccess;
                         break;
                     }
                     catch (Exception ex)
@@ -488,7 +488,7 @@ namespace VRSInstallUtil
                     {
                         sc.Stop();
                         DateTime stopTimer = DateTime.Now;
-                        stopTimer = stopTimer.AddSeconds((double)30);
+                        stopTimer = stopTimer.AddSeconds(30);
                         // Each wait polls every 100 ms for at most 30 s. Status is refreshed once
                         // more after the loop so the final check sees the latest state.
                         while (DateTime.Now < stopTimer)
@@ -510,7 +510,7 @@ namespace VRSInstallUtil
                         // stop returns before SNMP is started again.
                         sc.Start();
                         stopTimer = DateTime.Now;
-                        stopTimer = stopTimer.AddSeconds((double)30);
+                        stopTimer = stopTimer.AddSeconds(30);
                         while (DateTime.Now < stopTimer)
                         {
                             sc.Refresh();
@@ -1230,8 +1230,8 @@ namespace VRSInstallUtil
                         // The ASCII round trip replaces each non-ASCII character with '?', so only
                         // 7-bit text reaches the native call. For example, "OEM1" passes through
                         // unchanged.
-                        byte[] btesAsciiBuildName = Encoding.ASCII.GetBytes(strBuildNameRaw);
-                        strBuildName = Encoding.ASCII.GetString(btesAsciiBuildName);
+                        byte[] bytesAsciiBuildName = Encoding.ASCII.GetBytes(strBuildNameRaw);
+                        strBuildName = Encoding.ASCII.GetString(bytesAsciiBuildName);
                     }
                     catch
                     {
@@ -1382,18 +1382,18 @@ namespace VRSInstallUtil
 
                         // The "def" prefix is bound to each document's own default namespace, so
                         // every XPath here needs the def: prefix on every step.
-                        XmlNamespaceManager oldNsmgr = XmlUtil.CreateXmlNamespaceManager(NewXmlDoc, "def");
+                        XmlNamespaceManager newNsmgr = XmlUtil.CreateXmlNamespaceManager(NewXmlDoc, "def");
                         XmlNode NewDocElement = NewXmlDoc.DocumentElement;
 
                         // get OEM info from old Kofaxreg.xml that we need to use for migration
-                        StringBuilder Stringbuilder1 = new StringBuilder();
-                        Stringbuilder1.Append(@"/def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX/def:CONDOR/def:OEMCODE");
-                        Stringbuilder1.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX/def:CONDOR/def:OEMSUBCODE");
-                        XmlNamespaceManager nsmgr = XmlUtil.CreateXmlNamespaceManager(OldXmlDoc, "def");
+                        StringBuilder XPathBuilder = new StringBuilder();
+                        XPathBuilder.Append(@"/def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX/def:CONDOR/def:OEMCODE");
+                        XPathBuilder.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX/def:CONDOR/def:OEMSUBCODE");
+                        XmlNamespaceManager oldNsmgr = XmlUtil.CreateXmlNamespaceManager(OldXmlDoc, "def");
                         XmlNode OldDocElement = OldXmlDoc.DocumentElement;
                         // Only OEMCODE and OEMSUBCODE under SOFTWARE/GALTARIX/CONDOR are carried
                         // over from the previous version.
-                        XmlNodeList OldConfigFileList = OldDocElement.SelectNodes(Stringbuilder1.ToString(), nsmgr);
+                        XmlNodeList OldConfigFileList = OldDocElement.SelectNodes(XPathBuilder.ToString(), oldNsmgr);
 
                         if (OldConfigFileList != null && OldConfigFileList.Count > 0)
                         {
@@ -1402,9 +1402,9 @@ namespace VRSInstallUtil
                                 oLogWriter.WriteLine("FinalizeForUpgrade: Found " + OldConfigFileList.Count.ToString() + " elements from previous version.");
                             }
 
-                            Stringbuilder1 = new StringBuilder();
-                            Stringbuilder1.Append(@"/def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE");
-                            XmlNodeList NewDocList = NewDocElement.SelectNodes(Stringbuilder1.ToString(), oldNsmgr);
+                            XPathBuilder = new StringBuilder();
+                            XPathBuilder.Append(@"/def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE");
+                            XmlNodeList NewDocList = NewDocElement.SelectNodes(XPathBuilder.ToString(), newNsmgr);
 
                             if (NewDocList != null && NewDocList.Count > 0)
                             {
@@ -1439,26 +1439,26 @@ namespace VRSInstallUtil
                         }
 
                         // go for Act/Reg info from old Kofaxreg.xml that we need to migrate
-                        Stringbuilder1 = new StringBuilder();
-                        Stringbuilder1.Append(@"/def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:ACCEPTEDEULA");
-                        Stringbuilder1.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:ACTIVATEREMINDERDAYS");
-                        Stringbuilder1.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:AFFINITYID");
-                        Stringbuilder1.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:ASCENTINSTALL");
-                        Stringbuilder1.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:COMPANY");
-                        Stringbuilder1.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:EMAIL");
-                        Stringbuilder1.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:GRACENOTIFIED");
-                        Stringbuilder1.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:LASTACTIVATEREMINDER");
-                        Stringbuilder1.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:LICENSEACTION");
-                        Stringbuilder1.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:LICENSECODE");
-                        Stringbuilder1.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:PARTNUMBER");
-                        Stringbuilder1.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:PRODUCTCODE");
-                        Stringbuilder1.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:REGISTERED");
-                        Stringbuilder1.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:SENDEMAIL");
-                        Stringbuilder1.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:SERIALNUMBER");
-                        Stringbuilder1.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:SKIPREGISTRATION");
+                        XPathBuilder = new StringBuilder();
+                        XPathBuilder.Append(@"/def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:ACCEPTEDEULA");
+                        XPathBuilder.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:ACTIVATEREMINDERDAYS");
+                        XPathBuilder.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:AFFINITYID");
+                        XPathBuilder.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:ASCENTINSTALL");
+                        XPathBuilder.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:COMPANY");
+                        XPathBuilder.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:EMAIL");
+                        XPathBuilder.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:GRACENOTIFIED");
+                        XPathBuilder.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:LASTACTIVATEREMINDER");
+                        XPathBuilder.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:LICENSEACTION");
+                        XPathBuilder.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:LICENSECODE");
+                        XPathBuilder.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:PARTNUMBER");
+                        XPathBuilder.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:PRODUCTCODE");
+                        XPathBuilder.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:REGISTERED");
+                        XPathBuilder.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:SENDEMAIL");
+                        XPathBuilder.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:SERIALNUMBER");
+                        XPathBuilder.Append(@"| /def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE/def:GALTARIX_IMAGE_PRODUCTS/def:VIRTUALRESCAN/def:ADMININFO/def:SKIPREGISTRATION");
                         // These ADMININFO elements hold the activation and registration state.
                         // They are copied the same way into the current file's ADMININFO.
-                        XmlNodeList ActRegConfigFileList = OldDocElement.SelectNodes(Stringbuilder1.ToString(), nsmgr);
+                        XmlNodeList ActRegConfigFileList = OldDocElement.SelectNodes(XPathBuilder.ToString(), oldNsmgr);
 
                         if (ActRegConfigFileList != null && ActRegConfigFileList.Count > 0)
                         {
@@ -1467,9 +1467,9 @@ namespace VRSInstallUtil
                                 oLogWriter.WriteLine("FinalizeForUpgrade: Found " + ActRegConfigFileList.Count.ToString() + " elements from previous version.");
                             }
 
-                            Stringbuilder1 = new StringBuilder();
-                            Stringbuilder1.Append(@"/def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE");
-                            XmlNodeList NewDocList = NewDocElement.SelectNodes(Stringbuilder1.ToString(), oldNsmgr);
+                            XPathBuilder = new StringBuilder();
+                            XPathBuilder.Append(@"/def:Registry/def:HKEY_LOCAL_MACHINE/def:SOFTWARE");
+                            XmlNodeList NewDocList = NewDocElement.SelectNodes(XPathBuilder.ToString(), newNsmgr);
                             XmlNode CurParentNode = null;
 
                             if (NewDocList != null && NewDocList.Count > 0)
@@ -1727,8 +1727,8 @@ namespace VRSInstallUtil
             string exeVersion = "";
             try
             {
-                string execAssemblyYpath = System.Reflection.Assembly.GetExecutingAssembly().Location;
-                exeVersion = FileVersionInfo.GetVersionInfo(execAssemblyYpath).FileVersion;
+                string execAssemblyPath = System.Reflection.Assembly.GetExecutingAssembly().Location;
+                exeVersion = FileVersionInfo.GetVersionInfo(execAssemblyPath).FileVersion;
             }
             catch
             {
@@ -2105,8 +2105,7 @@ namespace VRSInstallUtil
                             if ((props != null) && (props.Length >= 2) && (!string.IsNullOrEmpty(props[1])))
                             {
                                 // Delete the XML file
-                                string CommonAppData1 = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-                                string strXmlFilePath = Path.Combine(CommonAppData1, @"Galtarix\Vrs\Scanner Settings", props[1]);
+                                string strXmlFilePath = Path.Combine(CommonAppData, @"Galtarix\Vrs\Scanner Settings", props[1]);
                                 if (File.Exists(strXmlFilePath))
                                 {
                                     try
