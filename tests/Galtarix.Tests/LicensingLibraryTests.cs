@@ -22,7 +22,7 @@ namespace Galtarix.Tests
             var results = new[]
             {
                 server.ActivateLicense("user", "a@b.c", "co", "PN", "SN", "PC", "MID", "10.5", "scanner", "", out code, out message),
-                server.DectivateLicense("SN", "DC", "VRS", out message),
+                server.DeactivateLicense("SN", "DC", "VRS", out message),
                 server.ValidateEmail("SN", "a@b.c", "PC", out email, out message),
                 server.ResetIsValidEmail("SN", "a@b.c", out message),
                 server.RegisterVrsOem("user", "co", "a@b.c", "oem", "10.5", "scanner", "MID", "en-US", out regString, out regCode, out message),

@@ -121,7 +121,7 @@ namespace Galtarix.VRS.Administration.Console.Licensing
 					string msg = string.Empty;
 
 					// Try server deactivation
-					LicError ret = m_ActivationServer.DectivateLicense(m_LicenseState.SerialNumber,
+					LicError ret = m_ActivationServer.DeactivateLicense(m_LicenseState.SerialNumber,
 						m_LicenseState.DeactivationCode, m_LicenseState.OEMName, out msg);
 					if (ret != LicError.SUCCESS)
 					{
@@ -153,7 +153,7 @@ namespace Galtarix.VRS.Administration.Console.Licensing
 				// Do the deactivation
 				m_LicenseState.DeactivationCode = KAdminServices.GetDeactivationCode(m_LicenseState.LicenseCode);
 
-				LicError ret = m_ActivationServer.DectivateLicense(m_LicenseState.SerialNumber, 
+				LicError ret = m_ActivationServer.DeactivateLicense(m_LicenseState.SerialNumber, 
 					m_LicenseState.DeactivationCode, m_LicenseState.OEMName, out msg);
 				if (ret == LicError.SUCCESS)
 				{

@@ -25,7 +25,7 @@ namespace Galtarix.GaltarixLicensing.KLC
             if (!String.IsNullOrEmpty(strBase64)) {
 
                 try {
-                    byte[] byBase64 = Convert.FromBase64String((string) strBase64.Clone());
+                    byte[] byBase64 = Convert.FromBase64String(strBase64);
                     // Encoding.Unicode is little-endian UTF-16, so only Base64 made by
                     // ToBase64String, or other UTF-16LE bytes, decodes to the original text.
                     strBase64Ret = myEncoding.GetString(byBase64);
@@ -43,11 +43,10 @@ namespace Galtarix.GaltarixLicensing.KLC
             if (!String.IsNullOrEmpty(strUnicode)) {
 
                 try {
-                    var strTmpUnicode = (string) strUnicode.Clone();
                     // Trim runs before encoding, so leading and trailing whitespace never reaches
                     // the Base64 text; decoding cannot restore it. For example, " ab " encodes the
                     // same as "ab".
-                    strBase64 = Convert.ToBase64String(myEncoding.GetBytes(strTmpUnicode.Trim()));
+                    strBase64 = Convert.ToBase64String(myEncoding.GetBytes(strUnicode.Trim()));
                 } catch (Exception){}
             }
 
@@ -69,7 +68,7 @@ namespace Galtarix.GaltarixLicensing.KLC
 
                 try
                 {
-                    byte[] byBase64 = Convert.FromBase64String((string)strUtf8Base64.Clone());
+                    byte[] byBase64 = Convert.FromBase64String(strUtf8Base64);
                     // Not interchangeable with FromBase64String: each decoder must match the
                     // encoding used by its To method.
                     strResult = myEncoding.GetString(byBase64);
@@ -89,10 +88,9 @@ namespace Galtarix.GaltarixLicensing.KLC
 
                 try
                 {
-                    var strTmp = (string)strUtf8.Clone();
                     // Trimmed as in ToBase64String; a whitespace-only input encodes to an empty
                     // string.
-                    strBase64 = Convert.ToBase64String(myEncoding.GetBytes(strTmp.Trim()));
+                    strBase64 = Convert.ToBase64String(myEncoding.GetBytes(strUtf8.Trim()));
                 }
                 catch (Exception) { }
             }

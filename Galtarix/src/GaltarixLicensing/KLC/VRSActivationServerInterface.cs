@@ -82,7 +82,7 @@ namespace Galtarix.GaltarixLicensing.KLC
 			return licErr;
 		}
 
-		public LicError DectivateLicense(string serialNumber, string deactivationCode, 
+		public LicError DeactivateLicense(string serialNumber, string deactivationCode, 
             string productName,
 			out string errorMessage)
 		{
@@ -200,8 +200,8 @@ namespace Galtarix.GaltarixLicensing.KLC
             string scanner, string machineID, string userLocale, 
             out string registrationString, out string registrationCode, out string errorMessage)
 		{
-            ActServer m_activationServerProxy = new ActServer();
-            m_activationServerProxy.Timeout = c_Timeout;
+            ActServer activationServerProxy = new ActServer();
+            activationServerProxy.Timeout = c_Timeout;
 
             registrationString = string.Empty;
             registrationCode = string.Empty;
@@ -212,7 +212,7 @@ namespace Galtarix.GaltarixLicensing.KLC
 
             LicError licErr = LicError.SUCCESS;
 
-            if (!Ping(out errorMessage, m_activationServerProxy))
+            if (!Ping(out errorMessage, activationServerProxy))
             {
                 licErr = LicError.NOCONNECTION;
             }
@@ -223,7 +223,7 @@ namespace Galtarix.GaltarixLicensing.KLC
                     string rafType = "Galtarix VRS";
                     string retainActivationFailures = "N";
 
-                    licErr = m_activationServerProxy.Register_OEM(userName, company, email, oemName, vrsVersion,
+                    licErr = activationServerProxy.Register_OEM(userName, company, email, oemName, vrsVersion,
                         scanner, machineID, rafType, retainActivationFailures, userLocale,
                         out registrationCode, out registrationString, out errorMessage);
                 }
