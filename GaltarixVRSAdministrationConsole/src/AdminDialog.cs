@@ -392,7 +392,7 @@ namespace Galtarix.VRS.Administration.Console
             // the dialog closes, so it is parented to a window that still exists.
             if (((m_StartupOptions.Source != StartupSource.File) && (userControlLicensing != null)) && userControlLicensing.ShowSuccessOnExit) 
             {
-                userControlLicensing.ShowActivationSuccess((IWin32Window)this);
+                userControlLicensing.ShowActivationSuccess(this);
             }
             if (closeDialog) 
             {
@@ -715,7 +715,7 @@ namespace Galtarix.VRS.Administration.Console
                     userControlAboutBox.oemResourceManager = m_OEMResourceManager;
                     // About reads the licence state from the licensing control, so that control
                     // must exist even when its section is hidden.
-                    userControlAboutBox.LicenseData = userControlLicensing.CurrentLicenseState.GetAboutBoxData(m_InstallType, (CONDORCENTRALLib.ICondorAll)null);
+                    userControlAboutBox.LicenseData = userControlLicensing.CurrentLicenseState.GetAboutBoxData(m_InstallType, null);
                     userControlAboutBox.Visible = true;
                     userControlAboutBox.Focus();
                     break;

@@ -335,10 +335,10 @@ namespace Galtarix.VRS.Administration.Console.Licensing {
             m_VrsVersion = Utilities.GetVersionInfo();
             m_Scanner = Utilities.GetScannerID();
             m_MachineID = KAdminServices.GetMachineID();
-            string oempName = KAdminServices.GetOEMName();
+            string oemName = KAdminServices.GetOEMName();
             // Falls back to the resource product name when the toolkit returns null or empty,
             // because the name is formatted into the dialog captions.
-            m_OEMName = String.IsNullOrEmpty(oempName) ? Resources.Galtarix_VRS : oempName;
+            m_OEMName = String.IsNullOrEmpty(oemName) ? Resources.Galtarix_VRS : oemName;
             m_ProductLevel = KAdminServices.GetProductLevel();
 
             // The order sets priority: a valid licence beats grace, grace beats an installed KC,

@@ -913,7 +913,7 @@ namespace Galtarix.VRS.Administration.Console.Licensing
 		/// <summary>Loads the data</summary>
 		public void LoadSettings()
 		{			
-			AdminConfig config = AdminConfig.Load();
+			AdminConfig.Load();
 		}
 
 		//--------------------------------------------------------------------------
